@@ -170,13 +170,12 @@ public class JuegoTests
     {
         Jugar();
         var objetos = ObjetosControlador.Instance;
-        objetos.probabilidadPositivos = 100;
+        objetos.probabilidadPositivos = objetos.probabilidaNegativos = 100;
         Ordenes("touch Cubo Bola 2");
         Assert.Contains(objetos.objetosPositivos, p => p.GetType() == ConTag("Objeto").Single().GetComponent<Objeto>().GetType());
         Ordenes("touch Objeto Barra");
         Assert.Empty(ConTag("Objeto"));
         objetos.probabilidadPositivos = 0;
-        objetos.probabilidaNegativos = 100;
         Ordenes("touch Cubo Bola 1", "touch Cubo Bola 1");
         Assert.Contains(objetos.objetosNegativos, p => p.GetType() == ConTag("Objeto").Single().GetComponent<Objeto>().GetType());
         Ordenes("touch Objeto ParedMuerte");
