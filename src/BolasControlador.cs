@@ -28,6 +28,7 @@ public class BolasControlador : MonoBehaviour
     public float velocidadInicialBola = 350;
     private BolaController bolaInicial;
     Rigidbody2D bolaInicialRb;
+    private int aumentosActivos;
     // Start is called before the first frame update
     void Start()
     {
@@ -98,11 +99,12 @@ public class BolasControlador : MonoBehaviour
     }
 
     /// <summary>
-    /// Each call starts its own ten-second timer, and whichever finishes first restores 350.
+    /// Each call starts its own ten-second timer, and only the last one to finish restores 350.
     /// </summary>
     public void AumentarVel(float vel)
     {
         velocidadInicialBola = vel;
+        aumentosActivos++;
         StartCoroutine(ResetMasVel());
     }
 
@@ -110,6 +112,9 @@ public class BolasControlador : MonoBehaviour
     {
         yield return new WaitForSeconds(10);
 
-        velocidadInicialBola = 350;
+        if (--aumentosActivos == 0)
+        {
+            velocidadInicialBola = 350;
+        }
     }
 }

@@ -109,6 +109,7 @@ public class JuegoControlador : MonoBehaviour
             {
                 //Game Over
                 UIControlador.Instance.ActivarpanelMuerte();
+                Time.timeScale = 0;
                 return;
             }
             OnVidaPerdida?.Invoke(vidas);
