@@ -81,7 +81,7 @@ public class CuboControlador : MonoBehaviour
             lista = ObjetosControlador.Instance.objetosNegativos;
         }
         // The int overload excludes the maximum. An empty list throws on indexing.
-        int entero = UnityEngine.Random.Range(0, (int) lista.Count);
+        int entero = UnityEngine.Random.Range(0, lista.Count);
         return Instantiate(lista[entero],this.transform.position, Quaternion.identity);
     }
 }
