@@ -61,7 +61,6 @@ public class CargarCubos : MonoBehaviour
                 {
 
                     CuboControlador bloque = Instantiate(cuboPrefab, new Vector3(posXcubo,posYcubo , 0f- orderLayer), Quaternion.identity);
-                    var alo = bloque.GetComponent<SpriteRenderer>();
                     cubosRestantes.Add(bloque);
                     orderLayer += 0.0001f;
                 }

@@ -71,10 +71,8 @@ public class UIControlador : MonoBehaviour
     void OnNivelCargado()
     {
         ActualizarCubosRestantesTexto();
-        // This local shadows the static score; passing 0 redraws the score label without changing
-        // the total.
-        int puntos = 0;
-        ActualizarPuntosTexto(puntos);
+        // Passing 0 redraws the score label without changing the total.
+        ActualizarPuntosTexto(0);
         OnVidaPerdida(JuegoControlador.Instance.vidas);
         recordpuntos.text = $"{IdiomasJuego.Instance.textos[1]}: {JuegoControlador.Instance.GetMaxScore()}";
     }
